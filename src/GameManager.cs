@@ -474,7 +474,7 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
         }
         print("Unlocked Level : " + PlayerPrefs.GetInt("UnlockedLevel"));
-        LevelCompleteStuff();
+        RateusStuff();
     }
 
     public void RateusStuff()

@@ -66,7 +66,7 @@ public class LookAt:MonoBehaviour
 		}
 		else if ( currentLevel == 13 )
 		{
-			target = GameManager.Instance.L11Points[0].gameObject.transform;
+			target = GameManager.Instance.L14Points[0].gameObject.transform;
 		}
 		else if ( currentLevel == 14 )
 		{
