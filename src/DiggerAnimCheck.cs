@@ -12,7 +12,7 @@ public class DiggerAnimCheck : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider col){
-		if (col.gameObject.tag == "Truck") {
+		if (col.gameObject.tag == "Truck" && colInfo == null) {
 			Rigidbody rb = transform.root.gameObject.GetComponent<Rigidbody>();
 			// Stops this object's root body so it stays put while loading plays.
 			rb.velocity = Vector3.zero;

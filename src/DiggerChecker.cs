@@ -18,7 +18,7 @@ public class DiggerChecker : MonoBehaviour {
 					GameManager.Instance.LevelCompletefunction ();
 				}
 			} else if (PlayerPrefs.GetInt ("CurentLevel") == 4) {
-				GameManager.Instance.myDigger.transform.FindChild ("FollowArrow").gameObject.SetActive (true);
+				GameManager.Instance.myDigger.transform.FindChild ("FollowArrow").gameObject.SetActive (false);
 				count++;
 				GameManager.Instance.levels.GetChild (PlayerPrefs.GetInt ("CurentLevel")).GetChild (2).transform.gameObject.SetActive (false);
 				col.gameObject.SetActive (false);

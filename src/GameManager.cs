@@ -286,12 +286,12 @@ public class GameManager : MonoBehaviour
         // Scaled delta time, so a timeScale of 0 freezes the countdown and 0.001 slows it a
         // thousandfold.
         Timer -= Time.deltaTime;
-        // The cast binds before the division. For example, Timer 75.6 gives (int)75 / 60 = 1
-        // minute and 75.6 % 60 = 15.6, and "f0" rounds that to 16, showing "1:16". Seconds are not
-        // zero-padded, so 65 shows "1:5".
-        int minutes = (int)Timer / 60;
+        // Both parts come from the timer rounded to whole seconds. For example, Timer 75.6 gives
+        // 76, showing "1:16", and 119.6 gives 120, showing "2:0". Seconds are not zero-padded, so
+        // 65 shows "1:5".
+        int minutes = (int)(Timer + 0.5f) / 60;
         string Min = minutes.ToString();
-        float seconds = Timer % 60;
+        float seconds = (int)(Timer + 0.5f) % 60;
         string Sec = seconds.ToString("f0");
         // Gameover means the countdown is still live. It is cleared here so expiry is handled
         // once, and re-armed only by ExtraTimeYes.
@@ -336,20 +336,22 @@ public class GameManager : MonoBehaviour
         // finish at 0.
         Gameover = false;
         Time.timeScale = 1;
+        CancelInvoke("Next");
         StartCoroutine(Loading("Game Play"));
     }
     public void Menu()
     {
         Time.timeScale = 1;
         AudioListener.volume = 1;
+        CancelInvoke("Next");
         StartCoroutine(Loading("Main Menu"));
     }
 
     
 
     /// <summary>
-    /// Advances both the current and the unlocked level by one, except on level 14. It then reloads
-    /// synchronously, without the Loading coroutine.
+    /// Advances the current level by one, except on level 14, and unlocks it if it was locked. It
+    /// then reloads synchronously, without the Loading coroutine.
     /// </summary>
     public void SkipYes()
     {
@@ -357,7 +359,8 @@ public class GameManager : MonoBehaviour
         if (PlayerPrefs.GetInt("CurentLevel") <14 )
         {
             PlayerPrefs.SetInt("CurentLevel", PlayerPrefs.GetInt("CurentLevel") + 1);
-            PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+            if (PlayerPrefs.GetInt("CurentLevel") > PlayerPrefs.GetInt("UnlockedLevel"))
+                PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
         }
 
         Time.timeScale = 1;
@@ -468,12 +471,13 @@ public class GameManager : MonoBehaviour
         }
         PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") + 200);
         // A level is unlocked only when the highest unlocked level is finished. Replaying an
-        // earlier level unlocks nothing.
-        if (PlayerPrefs.GetInt("CurentLevel") == PlayerPrefs.GetInt("UnlockedLevel"))
+        // earlier level, or finishing the last, unlocks nothing.
+        if (PlayerPrefs.GetInt("CurentLevel") == PlayerPrefs.GetInt("UnlockedLevel") && PlayerPrefs.GetInt("CurentLevel") < 14)
         {
             PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
         }
         print("Unlocked Level : " + PlayerPrefs.GetInt("UnlockedLevel"));
+        Gameover = false;
         RateusStuff();
     }
 

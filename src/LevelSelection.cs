@@ -65,8 +65,10 @@ public class LevelSelection : MonoBehaviour
     public void UnlockYes()
     {
         UnityAdsHelper.ShowAd("rewardedVideo");
-        // Raises the highest playable index by one and re-enables the buttons up to it.
-        PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+        // Raises the highest playable index by one, up to the last level, and re-enables the buttons
+        // up to it.
+        if (PlayerPrefs.GetInt("UnlockedLevel") < 14)
+            PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
         for (int i = 0; i <= PlayerPrefs.GetInt("UnlockedLevel"); i++)
         {
             levels.GetChild(0).GetChild(i).GetComponent<Button>().interactable = true;

@@ -118,6 +118,8 @@ public class GamePlayTests : HostTest
         PlayerPrefs.SetInt("RateUs", 1);
         PlayerPrefs.SetInt("UnlockedLevel", 1);
         Level(1);
+        // The countdown runs out behind the level-up panel, which still advances.
+        GameManager.Instance.Timer = 3;
         Run("click LevelCompletefunction");
         Assert.Equal((400, 2), (Pref("Points"), Pref("UnlockedLevel")));
         Assert.True(Shown("Next"));

@@ -19,7 +19,7 @@ public class LevelTests : HostTest
     static void Completed(int n)
     {
         Assert.True(Shown("LevelUp"));
-        Assert.Equal((400, n + 1), (Pref("Points"), Pref("UnlockedLevel")));
+        Assert.Equal((400, Math.Min(n + 1, 14)), (Pref("Points"), Pref("UnlockedLevel")));
     }
 
     [Fact]

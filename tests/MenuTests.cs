@@ -78,5 +78,10 @@ public class MenuTests : HostTest
         Assert.Contains("Ad shown: rewardedVideo", Printed);
         Assert.Equal(1, Pref("UnlockedLevel"));
         Assert.True(Obj("Level 1").GetComponent<Button>().interactable);
+
+        PlayerPrefs.SetInt("UnlockedLevel", 14);
+        Run("load Level Selection", "click UnlockYes", "load Level Selection");
+        Assert.Equal(14, Pref("UnlockedLevel"));
+        Assert.DoesNotContain("Exception", Printed);
     }
 }
