@@ -105,9 +105,6 @@ public class GameManager : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1;
-        if(currentLevel==0)
-        {
-        }
         AudioListener.volume = 1;
         audio = GetComponent<AudioSource>();
         audio.Play();
@@ -154,8 +151,7 @@ public class GameManager : MonoBehaviour
             // The truck is parked: input is disabled and it is made kinematic so physics cannot
             // move it.
             myTruck.GetComponent<RCC_CarControllerV3>().canControl = false;
-            Rigidbody myTrucks = myTruck.GetComponent<Rigidbody>();
-            myTrucks.isKinematic = true;
+            myTruck.GetComponent<Rigidbody>().isKinematic = true;
             Instantiate(ConCrete, levels.GetChild(currentLevel).GetChild(2).transform.position, levels.GetChild(currentLevel).GetChild(2).transform.rotation);
             
             Camera.GetComponent<RCC_Camera>().playerCar = myCrane.transform;
@@ -192,8 +188,7 @@ public class GameManager : MonoBehaviour
 
             myTruck = Instantiate(trucks[PlayerPrefs.GetInt("Trucks")], levels.GetChild(currentLevel).GetChild(1).transform.position, levels.GetChild(currentLevel).GetChild(1).transform.rotation );
             myTruck.GetComponent<RCC_CarControllerV3>().canControl = false;
-            Rigidbody myTrucks = myTruck.GetComponent<Rigidbody>();
-            myTrucks.isKinematic = true;
+            myTruck.GetComponent<Rigidbody>().isKinematic = true;
         }
 
         if(currentLevel==5)
@@ -311,8 +306,7 @@ public class GameManager : MonoBehaviour
             if(Timer<10)
             {
 
-                Text color = timertxt.GetComponent<Text>();
-                color.color = Color.red;
+                timertxt.color = Color.red;
             }
             timertxt.text = Min + ":" + Sec;
         }
