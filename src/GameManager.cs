@@ -286,8 +286,8 @@ public class GameManager : MonoBehaviour
         // 65 shows "1:5".
         int minutes = (int)(Timer + 0.5f) / 60;
         string Min = minutes.ToString();
-        float seconds = (int)(Timer + 0.5f) % 60;
-        string Sec = seconds.ToString("f0");
+        int seconds = (int)(Timer + 0.5f) % 60;
+        string Sec = seconds.ToString();
         // Gameover means the countdown is still live. It is cleared here so expiry is handled
         // once, and re-armed only by ExtraTimeYes.
         if (Timer <= 0 && Gameover)
